@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[ExecuteAlways]
+public class Punkt : MonoBehaviour
+{
+    public string opis;
+    public string[] opisL;
+    [SerializeField] private Color kolor;
+    private void Start()
+    {
+        TextMesh t = GetComponentInChildren<TextMesh>();
+        t.color = kolor;
+        Transform trans = t.transform;
+        if (GetComponent<MeshFilter>()) // oznaczenie punktu na podlodze - poprawienie odległości tekstu
+        {
+            Transform trans2 = GetComponentInChildren<MeshFilter>().transform;
+            Vector3 poz = trans.localPosition;
+            poz.z = trans2.localPosition.z;
+            trans.localPosition = poz;
+        }
+        t.text = opis;
+        for (int i = 0; i < opisL.Length; i++) t.text += System.Environment.NewLine + opisL[i];
+    }
+}
