@@ -517,6 +517,7 @@ public class Kontroler : MonoBehaviour
     public void ZadanieOK() // funkcja do zamykania okienka o zaliczeniu
     {
         if (menu.activeSelf) return;
+        zaliczenie.transform.parent.parent.gameObject.SetActive(false);
         HideCursor();
         sterowanie.enabled = true;
         grupaCelu.SetActive(true);
