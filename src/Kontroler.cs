@@ -376,7 +376,7 @@ public class Kontroler : MonoBehaviour
     IEnumerator PokazDroge()
     {
         WaitForSeconds wait = new WaitForSeconds(0.02f); // pauza co każdą pętlę
-        pathTarget.transform.position = agent.path.corners[0];
+        if (agent.path.corners.Length > 0) pathTarget.transform.position = agent.path.corners[0];
         for (int i = 1; i < agent.path.corners.Length; i++)
         {
             do

@@ -126,6 +126,9 @@ public class Testy // scena przykładu, te same linie co w przykładzie
         Assert.True(scena.avatarCamera.enabled && !scena.pathCamera.enabled && scena.sterowanie.enabled && scena.gracz.line.enabled);
         Assert.Equal(new[] { scena.pietra[1] }, Widoczne);
         Assert.Equal(new Color(1, 1, 1), scena.material.GetColor("_Back_Color"));
+        Agent.path = new NavMeshPath { status = NavMeshPathStatus.PathComplete }; // ścieżka jeszcze liczona: bez wierzchołków
+        Wpisz("droga", "czekaj 2.1");
+        Assert.True(scena.avatarCamera.enabled && !scena.pathCamera.enabled && scena.sterowanie.enabled);
     }
 
     [Fact]
