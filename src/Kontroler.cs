@@ -5,8 +5,6 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using UnityEngine.InputSystem;
 using UnityEngine.EventSystems;
-using TMPro;
-using System.Linq;
 
 public class Kontroler : MonoBehaviour
 {

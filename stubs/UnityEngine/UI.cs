@@ -67,8 +67,3 @@ namespace UnityEngine.EventSystems
         public void SetSelectedGameObject(GameObject selected) { } // nothing is typed into a field here: the selection has no effect
     }
 }
-
-namespace TMPro
-{
-    class TMP_Text { } // only so that the scripts' "using TMPro" resolves
-}
