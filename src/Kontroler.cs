@@ -366,7 +366,7 @@ public class Kontroler : MonoBehaviour
         pos.x = pathDummy.position.x; pos.z = pathDummy.position.z + 20;
         pathCamera.transform.position = pos;
         pathCamera.transform.LookAt(pathDummy);
-        pathTarget.gameObject.SetActive(true);
+        pathTarget.SetActive(true);
         PokazWszystko();
         StartCoroutine(PokazDroge());
     }
@@ -387,7 +387,7 @@ public class Kontroler : MonoBehaviour
             while (Vector3.Distance(pathTarget.transform.position, agent.path.corners[i]) > 0.01f);
         }
         yield return new WaitForSeconds(2f);
-        pathTarget.gameObject.SetActive(false);
+        pathTarget.SetActive(false);
         PokazWidoczne();
         avatarCamera.enabled = true; // ustawienie kamery na avatara
         pathCamera.enabled = false;
@@ -405,7 +405,7 @@ public class Kontroler : MonoBehaviour
         Vector2 perp = b - x; // odcinek do punktu na połowie
         Vector2 perpendicular = new Vector2(perp.y, -perp.x); // odcinek prostopadły do perp
         perpendicular = (x + perpendicular).normalized * 25; // punkt przebicia prostopadłego
-        Vector3 finalny = new Vector3(perpendicular.x, pathDummy.transform.position.y + 3, perpendicular.y);
+        Vector3 finalny = new Vector3(perpendicular.x, pathDummy.position.y + 3, perpendicular.y);
         return finalny;
     }
 
@@ -467,9 +467,9 @@ public class Kontroler : MonoBehaviour
             czas = 0;
             grupaCelu.SetActive(true);
             grupaStartu.SetActive(true);
-            przyciskGry.gameObject.SetActive(false);
+            przyciskGry.SetActive(false);
             timer.gameObject.SetActive(false);
-            pathTarget.gameObject.SetActive(false);
+            pathTarget.SetActive(false);
             PokazWidoczne();
             avatarCamera.enabled = true;
             pathCamera.enabled = false;
@@ -501,7 +501,7 @@ public class Kontroler : MonoBehaviour
     void KoniecZadania(bool ok)
     {
         zadanie = false; // ustawnienia po zadaniu
-        przyciskGry.gameObject.SetActive(true);
+        przyciskGry.SetActive(true);
         zaliczenie.text = "Zadanie" + System.Environment.NewLine;
         if (ok) zaliczenie.text += "zaliczone"; else zaliczenie.text += "niezaliczone";
         zaliczenie.transform.parent.parent.gameObject.SetActive(true);
