@@ -95,9 +95,7 @@ public class Kontroler : MonoBehaviour
         string nowyCel = listaCelow.options[numerOpcji].text;
         listaCelow.value = numerOpcji; // ustala wszsytkie opcje celu (interface i wewnęrtznie)
         cel.text = nowyCel; // bieżący cel
-        Transform celTransform = NowyCel(nowyCel); // ustala konkretny cel na podstawie nazwy i odległości
-
-        player.NewDestination(celTransform);
+        player.NewDestination(NowyCel(nowyCel)); // ustala konkretny cel na podstawie nazwy i odległości
         player.RedrawLine();
     }
 
@@ -123,8 +121,7 @@ public class Kontroler : MonoBehaviour
         rot.y = punkt.localEulerAngles.y;
         player.transform.localEulerAngles = rot;
 
-        Transform t = NowyCel(cel.text);
-        player.NewDestination(t); // ustalenie nowego celu i przerysowanie trasy
+        player.NewDestination(NowyCel(cel.text)); // ustalenie nowego celu i przerysowanie trasy
         player.RedrawLine();
     }
 
@@ -405,8 +402,7 @@ public class Kontroler : MonoBehaviour
         Vector2 perp = b - x; // odcinek do punktu na połowie
         Vector2 perpendicular = new Vector2(perp.y, -perp.x); // odcinek prostopadły do perp
         perpendicular = (x + perpendicular).normalized * 25; // punkt przebicia prostopadłego
-        Vector3 finalny = new Vector3(perpendicular.x, pathDummy.position.y + 3, perpendicular.y);
-        return finalny;
+        return new Vector3(perpendicular.x, pathDummy.position.y + 3, perpendicular.y);
     }
 
     public void LosujCel() // wylosowanie celu gry
@@ -418,8 +414,7 @@ public class Kontroler : MonoBehaviour
         }
         while (Vector3.Distance(agent.transform.position, NowyCel(losoweCele[nr]).position) < minDystans);
         cel.text = losoweCele[nr];
-        Transform nowyCel = NowyCel(losoweCele[nr]);
-        player.NewDestination(nowyCel);
+        player.NewDestination(NowyCel(losoweCele[nr]));
         player.RedrawLine();
     }
 

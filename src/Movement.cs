@@ -52,8 +52,7 @@ public class Movement : MonoBehaviour
     void OnSprint(InputValue input) // sterowanie biegiem
     {
         sprint = input.Get<float>();
-        bool s = (sprint > 0) ? true : false;
-        animator.SetBool("run", s);
+        animator.SetBool("run", sprint > 0);
     }
 
     void OnJump(InputValue input) // wywołanie służby spacji
