@@ -442,8 +442,6 @@ public class Kontroler : MonoBehaviour
         grupaStartu.SetActive(false);
         HideCursor();
         sterowanie.enabled = true;
-        grupaCelu.SetActive(false);
-        grupaStartu.SetActive(false);
         player.pozPodp = (int)liczbaPodpowiedzi.value;
         pozostale.text = "Podpowiedzi: " + liczbaPodpowiedzi.value.ToString();
         pozostale.gameObject.SetActive(true);
