@@ -221,11 +221,11 @@ public class Kontroler : MonoBehaviour
                 if (s != "") tekst += " " + s;
             if (tekst == "") continue; // pominięcie pustych pól opisu
             miejsca.Add(punkt.transform, tekst);
-            Dropdown.OptionData temp = new Dropdown.OptionData();
-            temp.text = tekst;
+            Dropdown.OptionData opcja = new Dropdown.OptionData();
+            opcja.text = tekst;
             if (NaLiscie(tekst)) continue; // pominięcie powtórzeń w tekscie
-            if (tekst != "WC") listaCelow.options.Add(temp); // usunięcie pojedynczego WC
-            if (!tekst.ToUpper().StartsWith("WC") && tekst.ToUpper() != "SZATNIA") listaStartu.options.Add(temp); // pominięcie WC, SZATNIA
+            if (tekst != "WC") listaCelow.options.Add(opcja); // usunięcie pojedynczego WC
+            if (!tekst.ToUpper().StartsWith("WC") && tekst.ToUpper() != "SZATNIA") listaStartu.options.Add(opcja); // pominięcie WC, SZATNIA
         }
         System.Comparison<Dropdown.OptionData> comparison = delegate (Dropdown.OptionData a, Dropdown.OptionData b)
         {

@@ -10,13 +10,13 @@ public class Punkt : MonoBehaviour
     {
         TextMesh t = GetComponentInChildren<TextMesh>();
         t.color = kolor;
-        Transform trans = t.transform;
+        Transform napis = t.transform;
         if (GetComponent<MeshFilter>()) // oznaczenie punktu na podlodze - poprawienie odległości tekstu
         {
-            Transform trans2 = GetComponentInChildren<MeshFilter>().transform;
-            Vector3 poz = trans.localPosition;
-            poz.z = trans2.localPosition.z;
-            trans.localPosition = poz;
+            Transform znacznik = GetComponentInChildren<MeshFilter>().transform;
+            Vector3 poz = napis.localPosition;
+            poz.z = znacznik.localPosition.z;
+            napis.localPosition = poz;
         }
         t.text = opis;
         for (int i = 0; i < opisL.Length; i++) t.text += System.Environment.NewLine + opisL[i];

@@ -39,8 +39,8 @@ public class Schody : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         if (other.tag != "Player") return;  // nie gracz? NIC
-        GameObject[] wrog = { meshF.gameObject };
-        Kontroler.kontroler.UkryjWszystko(wrog);
+        GameObject[] schody = { meshF.gameObject };
+        Kontroler.kontroler.UkryjWszystko(schody);
         Kontroler.kontroler.widoczne.Clear();       // CZYŚĆ do zera
         Kontroler.kontroler.widoczne.Add(meshF.gameObject);  // musi być - aby pokazywać Mesh schodów
         foreach (GameObject s in pokaz)      // wszystko INNE niż schody muszą być pokazane
