@@ -31,7 +31,7 @@ public class Movement : MonoBehaviour
         agent = GetComponent<NavMeshAgent>();
         line = GetComponent<LineRenderer>();
         line.enabled = false;
-        rotationSpeed = 10;
+        rotationSpeed = mouseSpeed;
     }
 
     void OnMove(InputValue input) // sterowanie ruchem postaci klawiszami
